@@ -1,0 +1,8 @@
+/// <summary>
+/// Shared delegate shapes for callbacks with up to three arguments.
+/// </summary>
+public delegate void Callback();
+public delegate void CallbackNoRet<T>(T arg1);
+public delegate T Callback<T>(T arg1);
+public delegate void Callback<T, U>(T arg1, U arg2);
+public delegate void Callback<T, U, V>(T arg1, U arg2, V arg3);
