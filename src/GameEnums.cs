@@ -15,3 +15,16 @@ public enum DIE {
 	Die_LeftDown = 5,
 	Die_RightDown = 6,
 }
+
+/// <summary>
+/// Which screen or store tab is showing.
+/// </summary>
+public enum GameState {
+	MENU,
+	MAP,
+	SET,
+	SHOP,
+	WEAPON,
+	DEFENSE,
+	LEVEL,
+}

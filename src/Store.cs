@@ -447,11 +447,11 @@ public class Store : MonoBehaviour {
 	}
 
 	public void ShopBtnResponse() {
-        if ("CoinsButton".Equals(BtnClick.btnName))
+        if ("CoinsButton".Equals(BtnClick.btnname))
         {
             AdsManager.GetFreeCoins();
         }
-        else if ("WatchAdButton".Equals(BtnClick.btnName))
+        else if ("WatchAdButton".Equals(BtnClick.btnname))
         {
             AdsManager.GetFreeCoins();
         }

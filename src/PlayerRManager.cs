@@ -1,0 +1,6 @@
+/// <summary>
+/// Holds the player.
+/// </summary>
+public static class PlayerRManager {
+	public static PlayerR player = new PlayerR();
+}
