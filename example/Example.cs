@@ -219,7 +219,7 @@ public class Example {
 	/// <summary>
 	/// The visible object of that name drawn last (later in the hierarchy draws on top).
 	/// </summary>
-	public GameObject Find(string name) {
+	GameObject Find(string name) {
 		return Visible(root.transform, new List<GameObject>()).FindLast(o => o.name == name && responses.ContainsKey(o));
 	}
 
