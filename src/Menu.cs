@@ -156,7 +156,7 @@ public class Menu : MonoBehaviour {
 
 		menuObj.SetActive(true);
 
-		// Cleared here and set again by Move once gameObj1 arrives, so menuComplete stays false
+		// Cleared here and set again by Move once shareObj arrives, so menuComplete stays false
 		// while the slide-in is running.
 		UIManager.Instance.menuComplete = false;
 
@@ -246,8 +246,9 @@ public class Menu : MonoBehaviour {
 		}
 
 
-		// gameObj1 moves last when hiding, so its arrival marks the end of the animation.
-		if(obj == gameObj1.gameObject) {
+		// gameObj1 moves last when hiding and shareObj last when showing, so their arrival marks the
+		// end of the animation.
+		if(Pos.x == 500 ? obj == gameObj1.gameObject : obj == shareObj.gameObject) {
 			UIManager.Instance.menuComplete = true;
 
             // x = 500 is the off-screen target used only by HideMenu, so only a hide turns the

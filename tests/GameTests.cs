@@ -80,6 +80,8 @@ public class GameTests {
 		Run("key A");
 		Assert.True(Menu.menuScript.menuObj.activeSelf);
 		Assert.False(UIManager.Instance.menuComplete);
+		Run("wait 0.5");
+		Assert.False(UIManager.Instance.menuComplete);
 		string screen = Run("wait 1");
 		Assert.True(UIManager.Instance.menuComplete);
 		Assert.Contains("buttons: Exit More FreeCoins Rate Set Play Share", screen);
