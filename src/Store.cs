@@ -216,7 +216,7 @@ public class Store : MonoBehaviour {
         return false;
 	}
 	#endregion
-	#region
+	#region Loading
 	private void ShowLoading() {
 			loading.SetActive(true);
 			StartCoroutine(loadScene());
@@ -259,7 +259,6 @@ public class Store : MonoBehaviour {
 		}
         else if (BtnClick.btnname.StartsWith("Rank"))
         {
-            int m = int.Parse(BtnClick.btnname.Replace("Rank", string.Empty));
             GameManager.ShowLeaderboardsRequested();
         }
 	}
@@ -336,7 +335,7 @@ public class Store : MonoBehaviour {
 			clips.text = string.Empty + wp.clips;
 			capacity.text = string.Empty + wp.bulletsPerClip;
 			
-			wpName.text = string.Empty + wp.name;
+			wpName.text = wp.name;
 			wpPrice.text = string.Empty + wp.price;
 			
 			// Clips are sold five at a time, so the price shown is five times one clip.
@@ -413,12 +412,11 @@ public class Store : MonoBehaviour {
 		}
 		else if("BuyClipsButton".Equals(BtnClick.btnname)) {
 			WeaponR wp = GameR.weaponManager.GetWeapon(curSWp);
-			if(wp.active != true) {
+			if(!wp.active) {
 				ShowMessage.msg.showMsg(GameStringR.cantBuyBullet);
 				return;
 			}
-			int currenPrice = wp.getClipPrice();
-			int t = Shop.Buy(5, currenPrice);
+			int t = Shop.Buy(5, wp.getClipPrice());
 			if(t > 0) {
 				// Adds the count actually bought, which can be below the five asked for.
 				wp.setClips( wp.clips + t , false);
@@ -548,7 +546,7 @@ public class Store : MonoBehaviour {
 		
 		// Slider 0 to 1 gives 0.2 to 2.2; for example 0.4 gives 1.0.
 		GameR.sensitivityValue =(sensitivity.value + 0.1f) * 2.0f;
-		sensitivityV.text = string.Empty + GameR.sensitivityValue.ToString("0.00");
+		sensitivityV.text = GameR.sensitivityValue.ToString("0.00");
 	}
 	
 	public void OnSSliderChange2() {
