@@ -3,7 +3,7 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// The jobs, played through the example's scene with fresh game data.
+/// The screens and their buttons, played through the example's scene with fresh game data.
 /// </summary>
 public class GameTests {
 	Example game;
